@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// Completes quest questNumber when the player presses Submit inside this trigger. It works only
+/// once.
+/// </summary>
+public class TouchingQuest : MonoBehaviour
+{
+    private AudioSource FxSound;
+    public AudioClip SonidoMision;
+
+    private bool SinCompletar;
+    private bool Completado;
+    public GameObject Test;
+
+    private QuestManager theQM;
+    private DialogueManager dMAn;
+
+    public int questNumber;
+    public bool TouchingActive;
+    // Use this for initialization
+    void Start()
+    {
+        FxSound = GetComponent<AudioSource>();
+        theQM = FindObjectOfType<QuestManager>();
+        dMAn = FindObjectOfType<DialogueManager>();
+        SinCompletar = true;
+        Completado = false;
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    public void Tach()
+    {
+        gameObject.SetActive(true);
+    }
+
+    void OnTriggerStay2D(Collider2D other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+            // SinCompletar goes false after the first completion, so later presses do nothing.
+            if (SinCompletar == true)
+            {
+                if (Input.GetButtonDown("Submit"))
+                {
+                    // questNumber must be a valid index into theQM.quests.
+                    theQM.quests[questNumber].EndQuest();
+                    dMAn.ShowQuestEnd();
+
+                    FxSound.PlayOneShot(SonidoMision);
+
+                    // Test is switched on as the visible result of completing the quest.
+                    Test.gameObject.SetActive(true);
+                    Completado = true;
+                    SinCompletar = false;
+                }
+            }
+        }
+    }
+    }

@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// A trigger zone that opens the dialogue with this holder's lines when the player releases Submit
+/// inside it.
+/// </summary>
+public class dialogHolder : MonoBehaviour
+{
+
+    public string dialogueup;
+
+    private DialogueManager dMAn;
+
+    //variables para audio (nono necesita source porq lo referencia al principio
+    public AudioClip submitsound;
+    AudioSource source;
+
+
+    public string[] dialogueLines;
+
+    // Use this for initialization
+    void Start()
+    {
+        dMAn = FindObjectOfType<DialogueManager>();
+
+        // sonidos
+        source = GetComponent<AudioSource>();
+
+        // Each holder resets the shared flag at start, so no dialogue counts as open when the
+        // scene begins.
+        dMAn.dialogactive = false;
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+    void OnTriggerStay2D(Collider2D other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+
+            // Opening is blocked while any dialogue is active, so staying in the trigger does not
+            // restart it.
+            if (Input.GetButtonUp("Submit") && !dMAn.dialogactive)
+            {
+                source.PlayOneShot(submitsound);
+                dMAn.ShowDialog();
+
+                dMAn.mandialoLines = dialogueLines;
+            }
+        }
+    }
+    void OnTriggerExit2D(Collider2D other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+            // Leaving the zone closes the box and frees the flag for other holders.
+            dMAn.dBox.SetActive(false);
+            dMAn.dialogactive = false;
+        }
+    }
+}
