@@ -52,13 +52,6 @@ public static class Program
         timeLeft.timeLeft = 30;
         timeLeft.TimerT = timeLeft.gameObject.AddComponent<Text>();
 
-        var dialogue = Make("Dialogue Manager").AddComponent<DialogueManager>();
-        dialogue.dBox = Make("Dialogue Box");
-        dialogue.dText = dialogue.dBox.AddComponent<Text>();
-        dialogue.dBox.SetActive(false);
-        dialogue.questEndLine = "Thank you, the quest is done!";
-        Make("Quest Manager").AddComponent<QuestManager>().quests = new[] { new Quest() };
-
         var holder = Make("NPC", 3).AddComponent<dialogHolder>();
         holder.gameObject.AddComponent<Collider2D>();
         holder.gameObject.AddComponent<AudioSource>();
@@ -72,19 +65,24 @@ public static class Program
         quest.Test = Make("Reward", -3);
         quest.Test.SetActive(false);
 
+        // After the holders: a dialogue shows its line in the frame it opens.
+        var dialogue = Make("Dialogue Manager").AddComponent<DialogueManager>();
+        dialogue.dBox = Make("Dialogue Box");
+        dialogue.dText = dialogue.dBox.AddComponent<Text>();
+        dialogue.dBox.SetActive(false);
+        dialogue.questEndLine = "Thank you, the quest is done!";
+        Make("Quest Manager").AddComponent<QuestManager>().quests = new[] { new Quest() };
+
         var rain = Make("Rain").AddComponent<lluviasound>();
         rain.gameObject.AddComponent<AudioSource>();
         rain.backmusic = new AudioClip { name = "rain" };
 
         var sound = Make("Sound Manager").AddComponent<SoundManager>();
         sound.musicSource = sound.gameObject.AddComponent<AudioSource>();
-        sound.musicSource.clip = sound.MusicS = new AudioClip { name = "music" };
+        sound.musicSource.clip = new AudioClip { name = "music" };
     }
 
-    static T Find<T>() where T : Component
-    {
-        return Object.FindObjectOfType<T>();
-    }
+    static T Find<T>() where T : Component => Object.FindObjectOfType<T>();
 
     static string Status()
     {

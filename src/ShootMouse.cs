@@ -42,19 +42,7 @@ public class ShootMouse : MonoBehaviour
         _lookDirection = screenPosition - mouseScreenPosition;
         _lookDirection.Normalize();
 
-        // The counter only drops while it is positive and is clamped below, so it never stays
-        // negative.
-        if (attackTimeCounter > 0)
-            attackTimeCounter -= Time.deltaTime;
-
-        if (attackTimeCounter <= 0)
-        {
-            attackTimeCounter = 0;
-        }
-    }
-
-    void FixedUpdate()
-    {
+        // Read once a frame: a frame can hold no physics step or several.
         if (Input.GetButtonDown("Fire1"))
         {
             AttackStart = true;
@@ -68,6 +56,19 @@ public class ShootMouse : MonoBehaviour
 
         }
 
+        // The counter only drops while it is positive and is clamped below, so it never stays
+        // negative.
+        if (attackTimeCounter > 0)
+            attackTimeCounter -= Time.deltaTime;
+
+        if (attackTimeCounter <= 0)
+        {
+            attackTimeCounter = 0;
+        }
+    }
+
+    void FixedUpdate()
+    {
         // attacking clears once the counter reaches attackTime or lower.
         if (attackTimeCounter <= attackTime)
         {

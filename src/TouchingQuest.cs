@@ -32,6 +32,23 @@ public class TouchingQuest : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // SinCompletar goes false after the first completion, so later presses do nothing.
+        if (TouchingActive && SinCompletar == true)
+        {
+            if (Input.GetButtonDown("Submit"))
+            {
+                // questNumber must be a valid index into theQM.quests.
+                theQM.quests[questNumber].EndQuest();
+                dMAn.ShowQuestEnd();
+
+                FxSound.PlayOneShot(SonidoMision);
+
+                // Test is switched on as the visible result of completing the quest.
+                Test.gameObject.SetActive(true);
+                Completado = true;
+                SinCompletar = false;
+            }
+        }
     }
 
     public void Tach()
@@ -39,27 +56,16 @@ public class TouchingQuest : MonoBehaviour
         gameObject.SetActive(true);
     }
 
+    // Only marks the player inside; Update reads the press once a frame.
     void OnTriggerStay2D(Collider2D other)
     {
         if (other.gameObject.tag == "Player")
-        {
-            // SinCompletar goes false after the first completion, so later presses do nothing.
-            if (SinCompletar == true)
-            {
-                if (Input.GetButtonDown("Submit"))
-                {
-                    // questNumber must be a valid index into theQM.quests.
-                    theQM.quests[questNumber].EndQuest();
-                    dMAn.ShowQuestEnd();
+            TouchingActive = true;
+    }
 
-                    FxSound.PlayOneShot(SonidoMision);
-
-                    // Test is switched on as the visible result of completing the quest.
-                    Test.gameObject.SetActive(true);
-                    Completado = true;
-                    SinCompletar = false;
-                }
-            }
-        }
+    void OnTriggerExit2D(Collider2D other)
+    {
+        if (other.gameObject.tag == "Player")
+            TouchingActive = false;
     }
     }

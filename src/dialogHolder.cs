@@ -14,6 +14,7 @@ public class dialogHolder : MonoBehaviour
     //variables para audio (nono necesita source porq lo referencia al principio
     public AudioClip submitsound;
     AudioSource source;
+    bool playerInside;
 
 
     public string[] dialogueLines;
@@ -35,22 +36,22 @@ public class dialogHolder : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // Opening is blocked while any dialogue is active, so staying in the trigger does not
+        // restart it.
+        if (playerInside && Input.GetButtonUp("Submit") && !dMAn.dialogactive)
+        {
+            source.PlayOneShot(submitsound);
+            dMAn.ShowDialog();
 
+            dMAn.mandialoLines = dialogueLines;
+        }
     }
+    // Only marks the player inside; Update reads the release once a frame.
     void OnTriggerStay2D(Collider2D other)
     {
         if (other.gameObject.tag == "Player")
         {
-
-            // Opening is blocked while any dialogue is active, so staying in the trigger does not
-            // restart it.
-            if (Input.GetButtonUp("Submit") && !dMAn.dialogactive)
-            {
-                source.PlayOneShot(submitsound);
-                dMAn.ShowDialog();
-
-                dMAn.mandialoLines = dialogueLines;
-            }
+            playerInside = true;
         }
     }
     void OnTriggerExit2D(Collider2D other)
@@ -60,6 +61,7 @@ public class dialogHolder : MonoBehaviour
             // Leaving the zone closes the box and frees the flag for other holders.
             dMAn.dBox.SetActive(false);
             dMAn.dialogactive = false;
+            playerInside = false;
         }
     }
 }

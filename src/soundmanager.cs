@@ -35,7 +35,7 @@ public class SoundManager : MonoBehaviour
 
     public void PlaySingle(AudioClip clip)
     {
-        musicSource.clip = MusicS;
+        musicSource.clip = clip;
         musicSource.Play();
     }
 }

@@ -22,14 +22,14 @@ public class GameTests
         Input.mousePosition = new Vector3(600, 300, 0);
     }
 
-    static void Step(float seconds, string pressed = null)
+    static void Step(float seconds, string pressed = null, float frame = 0.02f)
     {
         for (var t = 0f; t < seconds - 0.001f; t += 0.02f)
             Engine.Frame(0.02f);
         if (pressed != null)
         {
             Input.pressed.Add(pressed);
-            Engine.Frame(0.02f);
+            Engine.Frame(frame);
         }
     }
 
@@ -40,7 +40,9 @@ public class GameTests
     [Fact]
     public void ShootMouseFiresTowardTheMouseAndCountsDown()
     {
-        Step(0.02f, "Fire1");
+        // A frame with no physics step, later one with two.
+        Step(0.02f, "Fire1", 0.01f);
+        Engine.Frame(0.01f);
         var bullet = Bullet(15);
         var shootMouse = player.GetComponent<ShootMouse>();
         Assert.Equal(2.18f, shootMouse.attackTimeCounter, 3);
@@ -50,6 +52,8 @@ public class GameTests
         Assert.False(bullet);
         Step(1.2f);
         Assert.Equal(0, shootMouse.attackTimeCounter);
+        Step(0, "Fire1", 0.04f);
+        Bullet(15);
     }
 
     [Fact]
@@ -96,9 +100,12 @@ public class GameTests
         Step(0.02f);
         Assert.False(dialogue.dBox.activeSelf);
 
+        // On a frame with no physics step.
         player.tag = "Player";
-        Input.released.Add("Submit");
         Step(0.02f);
+        Input.released.Add("Submit");
+        Engine.Frame(0.01f);
+        Engine.Frame(0.01f);
         Assert.Equal(lines[0], dialogue.dText.text);
         Assert.Equal(1, Played("submit"));
         Step(0, "Submit");
@@ -114,7 +121,9 @@ public class GameTests
     public void QuestZoneCompletesTheQuestOnce()
     {
         player.transform.position = new Vector3(-3, 0, 0);
-        Step(0.02f, "Submit");
+        // On a frame with no physics step.
+        Step(0.02f, "Submit", 0.01f);
+        Engine.Frame(0.01f);
         Assert.True(Object.FindObjectOfType<QuestManager>().quests[0].completed);
         Assert.True(Object.FindObjectOfType<TouchingQuest>().Test.activeSelf);
         Assert.Equal(dialogue.questEndLine, dialogue.dText.text);

@@ -22,20 +22,15 @@ public class Collider2D : Component
 
 public enum ForceMode2D
 {
-    Force,
     Impulse
 }
 
-// Nothing is moved by physics; the mass is 1.
+// Nothing is moved by physics; an impulse on the mass of 1 adds to the velocity.
 public class Rigidbody2D : Component
 {
     public Vector2 velocity;
 
-    public void AddForce(Vector2 force, ForceMode2D mode)
-    {
-        var scale = mode == ForceMode2D.Impulse ? 1 : Time.deltaTime;
-        velocity = new Vector2(velocity.x + force.x * scale, velocity.y + force.y * scale);
-    }
+    public void AddForce(Vector2 force, ForceMode2D mode) => velocity = new Vector2(velocity.x + force.x, velocity.y + force.y);
 }
 
 public static class Physics2D

@@ -37,6 +37,7 @@ public static class Engine
 {
     static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
     static List<(Collider2D, Collider2D)> touching = new List<(Collider2D, Collider2D)>();
+    static float fixedTime;
 
     // Runs one frame in Unity's order.
     public static void Frame(float deltaTime)
@@ -46,8 +47,12 @@ public static class Engine
         var fresh = GameObject.Components<MonoBehaviour>().Where(started.Add).ToList();
         Send(fresh, "Awake");
         Send(fresh, "Start");
-        Send(GameObject.Components<MonoBehaviour>().Where(started.Contains), "FixedUpdate");
-        Contacts();
+        // Physics steps of 0.02 s: a frame holds none, one or several.
+        for (fixedTime += deltaTime; fixedTime >= 0.02f; fixedTime -= 0.02f)
+        {
+            Send(GameObject.Components<MonoBehaviour>().Where(started.Contains), "FixedUpdate");
+            Contacts();
+        }
         Send(GameObject.Components<MonoBehaviour>().Where(started.Contains), "Update");
         GameObject.scene.Where(g => g.destroyTime <= Time.time).ToList().ForEach(Remove);
         Input.pressed.Clear();
