@@ -1,6 +1,4 @@
-using System.Linq.Expressions;
 using UnityEngine;
-using UnityEngine.UIElements;
 
 /// <summary>
 /// Fires one bullet per Fire1 press toward the mouse. Each press restarts a countdown at 2.2

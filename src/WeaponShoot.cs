@@ -1,6 +1,4 @@
-using System.Linq.Expressions;
 using UnityEngine;
-using UnityEngine.UIElements;
 
 /// <summary>
 /// Fires toward the mouse with 0.19 s between shots and a 1 s reload after Current_Weapon shots.

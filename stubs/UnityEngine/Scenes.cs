@@ -26,7 +26,3 @@ namespace UnityEngine.UI
         public string text;
     }
 }
-
-namespace UnityEngine.UIElements
-{
-}
