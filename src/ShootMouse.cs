@@ -34,10 +34,10 @@ public class ShootMouse : MonoBehaviour
 
         // The direction is mouse minus character, both in screen pixels. It is normalized so the
         // impulse stays ShootForce however far away the cursor is.
-        var screenPosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-        var characterScreenPosition = Camera.main.WorldToScreenPoint(_myTransform.position);
-        var mouseScreenPosition = new Vector2(characterScreenPosition.x, characterScreenPosition.y);
-        _lookDirection = screenPosition - mouseScreenPosition;
+        var mouseScreenPosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        var characterScreenPoint = Camera.main.WorldToScreenPoint(_myTransform.position);
+        var characterScreenPosition = new Vector2(characterScreenPoint.x, characterScreenPoint.y);
+        _lookDirection = mouseScreenPosition - characterScreenPosition;
         _lookDirection.Normalize();
 
         // Read once a frame: a frame can hold no physics step or several.

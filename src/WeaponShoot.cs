@@ -46,10 +46,10 @@ public class WeaponShoot : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        var screenPosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-        var characterScreenPosition = Camera.main.WorldToScreenPoint(_myTransform.position);
-        var mouseScreenPosition = new Vector2(characterScreenPosition.x, characterScreenPosition.y);
-        _lookDirection = screenPosition - mouseScreenPosition;
+        var mouseScreenPosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        var characterScreenPoint = Camera.main.WorldToScreenPoint(_myTransform.position);
+        var characterScreenPosition = new Vector2(characterScreenPoint.x, characterScreenPoint.y);
+        _lookDirection = mouseScreenPosition - characterScreenPosition;
         _lookDirection.Normalize();
 
 
