@@ -50,7 +50,7 @@ public class ShootMouse : MonoBehaviour
             }
 
             attacking = true;
-            GUNshooting();
+            GunShooting();
 
         }
 
@@ -76,7 +76,7 @@ public class ShootMouse : MonoBehaviour
     }
 
 
-    private void GUNshooting()
+    private void GunShooting()
     {
         if (attacking == true )
         {

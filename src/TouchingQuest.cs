@@ -14,7 +14,7 @@ public class TouchingQuest : MonoBehaviour
     public GameObject Test;
 
     private QuestManager theQM;
-    private DialogueManager dMAn;
+    private DialogueManager dMan;
 
     public int questNumber;
     public bool TouchingActive;
@@ -23,7 +23,7 @@ public class TouchingQuest : MonoBehaviour
     {
         FxSound = GetComponent<AudioSource>();
         theQM = FindObjectOfType<QuestManager>();
-        dMAn = FindObjectOfType<DialogueManager>();
+        dMan = FindObjectOfType<DialogueManager>();
         SinCompletar = true;
         Completado = false;
 
@@ -39,7 +39,7 @@ public class TouchingQuest : MonoBehaviour
             {
                 // questNumber must be a valid index into theQM.quests.
                 theQM.quests[questNumber].EndQuest();
-                dMAn.ShowQuestEnd();
+                dMan.ShowQuestEnd();
 
                 FxSound.PlayOneShot(SonidoMision);
 

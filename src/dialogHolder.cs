@@ -9,7 +9,7 @@ public class dialogHolder : MonoBehaviour
 
     public string dialogueup;
 
-    private DialogueManager dMAn;
+    private DialogueManager dMan;
 
     //variables para audio (nono necesita source porq lo referencia al principio
     public AudioClip submitsound;
@@ -22,14 +22,14 @@ public class dialogHolder : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        dMAn = FindObjectOfType<DialogueManager>();
+        dMan = FindObjectOfType<DialogueManager>();
 
         // sonidos
         source = GetComponent<AudioSource>();
 
         // Each holder resets the shared flag at start, so no dialogue counts as open when the
         // scene begins.
-        dMAn.dialogactive = false;
+        dMan.dialogactive = false;
 
     }
 
@@ -38,12 +38,12 @@ public class dialogHolder : MonoBehaviour
     {
         // Opening is blocked while any dialogue is active, so staying in the trigger does not
         // restart it.
-        if (playerInside && Input.GetButtonUp("Submit") && !dMAn.dialogactive)
+        if (playerInside && Input.GetButtonUp("Submit") && !dMan.dialogactive)
         {
             source.PlayOneShot(submitsound);
-            dMAn.ShowDialog();
+            dMan.ShowDialog();
 
-            dMAn.mandialoLines = dialogueLines;
+            dMan.mandialoLines = dialogueLines;
         }
     }
     // Only marks the player inside; Update reads the release once a frame.
@@ -59,8 +59,8 @@ public class dialogHolder : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             // Leaving the zone closes the box and frees the flag for other holders.
-            dMAn.dBox.SetActive(false);
-            dMAn.dialogactive = false;
+            dMan.dBox.SetActive(false);
+            dMan.dialogactive = false;
             playerInside = false;
         }
     }
