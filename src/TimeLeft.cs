@@ -20,7 +20,7 @@ public class TimeLeft : MonoBehaviour
 
         // F0 shows whole seconds, so 4.6 displays as 5.
         CurrentTime = timeLeft.ToString("F0");
-        TimerT.text = (CurrentTime);
+        TimerT.text = CurrentTime;
         // Loads build index 3 once time drops below zero.
         if (timeLeft < 0)
         {

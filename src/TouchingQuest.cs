@@ -44,7 +44,7 @@ public class TouchingQuest : MonoBehaviour
                 FxSound.PlayOneShot(SonidoMision);
 
                 // Test is switched on as the visible result of completing the quest.
-                Test.gameObject.SetActive(true);
+                Test.SetActive(true);
                 Completado = true;
                 SinCompletar = false;
             }

@@ -46,8 +46,6 @@ public class GameObject : Object
         scene.Add(this);
     }
 
-    public GameObject gameObject => this;
-
     public void SetActive(bool value) => activeSelf = value;
 
     public T AddComponent<T>() where T : Component, new()
